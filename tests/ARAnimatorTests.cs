@@ -53,14 +53,16 @@ namespace Tests {
         }
 
         [Fact]
-        public void ResetLetsARefilledReplacementTakePart()
+        public void ReplacementsFilledOrEmptiedAfterARandomisationTakePartOrNot()
         {
             var controller = asset.GetNewControllerInstance();
             var walkA = new AnimationClip();
             asset.replacements[1].clips = new[] { walkA };
-            asset.Reset();
             asset.RandomizeAnimatorController(controller);
             Assert.Same(walkA, controller[walk]);
+
+            asset.replacements[1].clips = null;
+            Assert.Same(walk, asset.GetNewControllerInstance()[walk]);
         }
 
         [Fact]
@@ -85,6 +87,7 @@ namespace Tests {
             var copy = asset.replacements[0].Copy();
             copy.clips[0] = idleC;
             Assert.Same(idleA, asset.replacements[0].clips[0]);
+            Assert.True(asset.replacements[1].Copy().IsEmpty);
         }
 
         [Fact]

@@ -39,14 +39,13 @@ namespace Tortetia.TG.Utility.Animations.ARAnimator {
             if (controller == null)
                 return;
 
-            // Initialize overrides if null.
-            if (overrides == null)
+            // Initialize overrides if null or sized for another count of non-empty replacements.
+            if (overrides == null || overrides.Length != replacements.Count(r => !r.IsEmpty))
                 InitializeOverridesArray();
 
             // Fill overrides array
             int i = 0;
-            // Only non-empty replacements yield a pair, so exactly count slots are filled; the
-            // array length is fixed at first use.
+            // Only non-empty replacements yield a pair, so exactly count slots are filled.
             foreach (var clipReplacement in replacements)
                 if (clipReplacement.TryGetOverride(out KeyValuePair <AnimationClip, AnimationClip> output))
                     overrides[i++] = output;
@@ -56,8 +55,7 @@ namespace Tortetia.TG.Utility.Animations.ARAnimator {
 
         public void Reset()
         {
-            // Makes the next randomisation resize the overrides array, needed after replacements
-            // gain or lose clips.
+            // Makes the next randomisation create the overrides array anew.
             overrides = null;
         }
         private void InitializeOverridesArray()
@@ -157,7 +155,7 @@ namespace Tortetia.TG.Utility.Animations.ARAnimator {
             public ClipReplacement Copy() => new ClipReplacement()
             {
                 originalClip = originalClip,
-                clips = clips.ToArray(),
+                clips = clips?.ToArray(),
             };
         }
     }
