@@ -79,7 +79,7 @@ namespace Tortetia.TG.Utility.Animations.ARAnimator {
             }
         
             // Distinct keeps one replacement per clip even when several states share it.
-            var clips = animatorController.animationClips.ToList().Distinct().ToArray();
+            var clips = animatorController.animationClips.Distinct().ToArray();
             if (replacements == null || clips.Length != replacements.Length)
             {
                 CreateNewReplacements(clips);
